@@ -111,14 +111,13 @@ public class OpponentGenerator : MonoBehaviour
     {
         for (int i = 0; i < Ems.Length; i++)
         {
-            GameObject GO = ObjectGeneration(Ems[i]);
+            ObjectGeneration(Ems[i]);
         }
     }
     GameObject ObjectGeneration(GameObject OBJ)
     {
         // Every citizen, enemy and tank appears at this generator's position with no rotation.
-        GameObject GO = (GameObject)Instantiate(OBJ, transform.position, Quaternion.identity);
-        return GO;
+        return (GameObject)Instantiate(OBJ, transform.position, Quaternion.identity);
     }
 
     public void EnemyDied()
