@@ -42,9 +42,9 @@ public class OpponentGenerator : MonoBehaviour
  
     /// <summary>
     /// Running index into Ems shared by all citizens. The MyEnemies values of the citizen prefabs
-    /// must add up to no more than Ems.Length, or Ems[E++] goes out of range.
+    /// must add up to no more than Ems.Length, or Ems[EnemyIndex++] goes out of range.
     /// </summary>
-    private int E = 0;
+    private int EnemyIndex = 0;
     int TotalLife;
     int CitizenForThisMission = 0;
     int EnemiesForThisMission = 0;
@@ -77,8 +77,8 @@ public class OpponentGenerator : MonoBehaviour
     public void NextMission()
     {
         MISSION++;
-        // Reloading resets every instance field (kills, E, TotalLife), but the static MISSION
-        // keeps the new value.
+        // Reloading resets every instance field (kills, EnemyIndex, TotalLife), but the static
+        // MISSION keeps the new value.
         Application.LoadLevel(Application.loadedLevel);
     }
     //***** CREATE CITIZEN ***//
@@ -103,7 +103,7 @@ public class OpponentGenerator : MonoBehaviour
         {
             //***** GENERATE ENEMY ******//
             
-            GameObject GO = ObjectGeneration(Ems[E++]);
+            GameObject GO = ObjectGeneration(Ems[EnemyIndex++]);
             GO.GetComponent<EnemySoldier>().MyTarget(targetForEnemies);
         }
     }
