@@ -137,16 +137,16 @@ public class Sounds : MonoBehaviour {
     {
         audio.Stop();
     }
-    public void Play_MatchCardSound(Texture UT)
+    public void Play_MatchCardSound(Texture Card)
     {
         if (PlayerPrefs.GetInt("Sound", 1) == 1 )
         {
-            Debug.Log("Play :: "+UT.name );
+            Debug.Log("Play :: "+Card.name );
             // MatchCard and MatchCardSound are parallel arrays matched by texture name. MatchCard
             // must be at least as long, only the first match plays, and no match plays nothing.
             for (int i = 0; i < MatchCardSound.Length; i++)
             {
-                if (UT.name == MatchCard[i].name)
+                if (Card.name == MatchCard[i].name)
                 {
                     AudioSource.PlayClipAtPoint(MatchCardSound[i], Camera.main.transform.position);
 
